@@ -1,0 +1,118 @@
+using System.Collections;
+using RenteLio.ComConst;
+using RenteLio.Properties.Resource;
+
+namespace RenteLio.XmlParam
+{
+  /// <summary>
+  /// XmlParamパラメータの抽象クラス
+  /// </summary>
+  public abstract class AbXmlParam
+  {
+    // 設定ファイルのバージョン
+    protected static string _strCurVer;
+    // パラメータ間の区切り文字
+    protected static string _strSep;
+    // バージョン形式
+    protected static string _strCurVerForm;
+    // Xmlパス取得に使用　＝　XmlParamパラメータの起動元
+    protected string _strStartElm;
+    // 読み込んだファイルのパス
+    protected string _strFilePath;
+    // XmlParam情報を格納するハッシュテーブル
+    protected Hashtable _htColumnKey;
+    // チェックしたXmlパラメータのバージョン
+    protected string _strCheckedVer;
+
+    /// <summary>
+    /// 静的コンストラクタ
+    /// </summary>
+    static AbXmlParam()
+    {
+      // These values are static and shared by every subclass, set once before the first instance
+      // is made.
+      _strCurVer = (string)a.mo();
+      _strSep = (string)a.mp();
+      _strCurVerForm = (string)a.lt();
+    }
+
+    /// <summary>
+    /// コンストラクタ
+    /// </summary>
+    public AbXmlParam()
+    {
+      // Each instance starts with this checked version, which stack_CheckVerNo writes into the
+      // table when the file's version value equals it.
+      _strCheckedVer = (string)a.fm();
+    }
+
+    /// <summary>
+    /// バージョンの整合性を確認する
+    /// </summary>
+    public void CheckVersion()
+    {
+      stack_CheckVerNo();
+    }
+
+    #region 各プロパティ
+    /// <summary>
+    /// 読み込むxpathが含まれる親タグの指定。
+    /// 例："root/selectsetting/folder"
+    /// </summary>
+    public string propStartElement
+    {
+      get { return this._strStartElm; }
+      set { this._strStartElm = value; }
+    }
+
+    /// <summary>
+    /// XmlParamオブジェクトのShare内での格納位置を指すパス指示フォルダ名。
+    /// </summary>
+    public string propFilePath
+    {
+      get { return this._strFilePath; }
+      set { this._strFilePath = value; }
+    }
+
+    /// <summary>
+    /// ColumnKeyプロパティ
+    /// </summary>
+    public Hashtable propElementData
+    {
+      get { return _htColumnKey; }
+    }
+
+    /// <summary>
+    /// ColumnKeyの個数。
+    /// </summary>
+    public int propElementDataCount
+    {
+      // Throws if the table was never assigned, since this class does not create it.
+      get { return _htColumnKey.Count; }
+    }
+
+    /// <summary>
+    /// 現在使用中のXmlParamパラメーターのバージョン番号を取得プロパティ
+    /// </summary>
+    public string propCurrentVersion
+    {
+      get { return this._strCheckedVer; }
+    }
+    #endregion
+
+    /// <summary>
+    /// バージョン番号がXmlに無い場合、設定する
+    /// </summary>
+    protected void stack_CheckVerNo()
+    {
+      // The table must hold an entry under the version key; a missing key gives null and the
+      // Equals call throws.
+      string _strXmlVer = (string)_htColumnKey[_strCurVer];
+      if (_strXmlVer.Equals((string)a.fm()))
+      {
+        // Only the matching value is replaced; any other version text in the file stays untouched.
+        _htColumnKey[_strCurVer] = _strCheckedVer;
+      }
+    }
+  }
+}
