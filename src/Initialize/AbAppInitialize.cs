@@ -14,7 +14,6 @@ using RenteLio.EllerenExcept;
 using RenteLio.XmlParam;
 using RenteLio.XmlParam.EllerenProxy;
 using RenteLio.Properties;
-using RenteLio.Properties.Resource;
 using RenteLio.NtLogDll;
 using RenteLio.RegFile;
 
@@ -166,6 +165,7 @@ namespace RenteLio.Initialize
 				// ライブラリの初期化
 				//=========================================================
 				NtComDllCtrl.NtWebClientCom_Initialize(InitData.Instance.RegWeb);
+				InitData.Instance.LogOutInstance = this;
 
 				bRet = true;
 			}

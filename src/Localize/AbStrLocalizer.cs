@@ -8,7 +8,6 @@ using Microsoft.Win32;
 
 using RenteLio.Initialize; // 追加
 using RenteLio.Properties;
-using RenteLio.Properties.Resource;
 
 
 namespace RenteLio.Localize

@@ -28,7 +28,7 @@ namespace RenteLio.Localize
             getLang();
             // The result is null when no candidate file exists. That null is passed on to
             // setLocalizeID unchanged.
-            string locID = __n275ed5ab61c3c280fad1a5ae();
+            string locID = GetLocalizeFolderPath();
             // Registers the chosen file path, or null when none of the three candidates was found.
             setLocalizeID(locID);
         }
@@ -37,7 +37,7 @@ namespace RenteLio.Localize
         /// 言語を考慮したローカライズIDを返却
         /// </summary>
         /// <returns></returns>
-        protected override string __n275ed5ab61c3c280fad1a5ae()
+        protected override string GetLocalizeFolderPath()
         {
             // Stays null unless a candidate file is confirmed to exist.
             string retLocId = null;
@@ -138,5 +138,19 @@ namespace RenteLio.Localize
             // Returns a full file path, or null when no file was found or an error occurred.
             return retLocId;
         }
+
+        #region RegFileAccess のトレース・モジュール文字列（キー名のローカライズ文字列）
+        public string MsgComTracein { get { return getString(nameof(MsgComTracein)); } }
+        public string MsgComTraceout { get { return getString(nameof(MsgComTraceout)); } }
+        public string MsgRegfileaccessIsadmin0 { get { return getString(nameof(MsgRegfileaccessIsadmin0)); } }
+        public string MsgRegfileaccessGetszentry1 { get { return getString(nameof(MsgRegfileaccessGetszentry1)); } }
+        public string MsgRegfileaccessSetszentry2 { get { return getString(nameof(MsgRegfileaccessSetszentry2)); } }
+        public string MsgRegfileaccessGetdwordentry3 { get { return getString(nameof(MsgRegfileaccessGetdwordentry3)); } }
+        public string MsgRegfileaccessSetdwordentry4 { get { return getString(nameof(MsgRegfileaccessSetdwordentry4)); } }
+        public string MsgRegfileaccessIsexistentry5 { get { return getString(nameof(MsgRegfileaccessIsexistentry5)); } }
+        public string MsgRegfileaccessDelentry6 { get { return getString(nameof(MsgRegfileaccessDelentry6)); } }
+        public string MsgRegfileaccessRead1line7 { get { return getString(nameof(MsgRegfileaccessRead1line7)); } }
+        public string MsgRegfileaccessWrite1line8 { get { return getString(nameof(MsgRegfileaccessWrite1line8)); } }
+        #endregion
     }
 }

@@ -7,7 +7,8 @@ using RenteLio.ComConst;
 using System.IO;
 using RenteLio.Code;
 using RenteLio.EllerenExcept;
-using RenteLio.Properties.Resource;
+using RenteLio.Properties;
+using static RenteLio.Properties.Resource;
 using System.Text;
 using RenteLio.NtComDll;
 

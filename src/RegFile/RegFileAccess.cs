@@ -11,7 +11,7 @@ using RenteLio.NtComDll;
 using RenteLio.Localize;
 using RenteLio.EllerenExcept;
 
-using RenteLio.Properties.Resource;
+using RenteLio.Properties;
 using RenteLio.Initialize;
 
 

@@ -1,6 +1,7 @@
 using System.Collections;
 using RenteLio.ComConst;
-using RenteLio.Properties.Resource;
+using RenteLio.Properties;
+using static RenteLio.Properties.Resource;
 
 namespace RenteLio.XmlParam
 {
@@ -23,6 +24,17 @@ namespace RenteLio.XmlParam
     protected Hashtable _htColumnKey;
     // チェックしたXmlパラメータのバージョン
     protected string _strCheckedVer;
+    // ルート要素名（XmlParamIOが読み書きする）
+    protected internal string _strRootElm;
+    // 保存時の文字コード名（未設定はUTF-8）
+    protected internal string strEncoding;
+    // パラメータID
+    private string _strID;
+
+    // 共通の項目名とフラグ値
+    protected static string PROP_ID_PROP = Resource.PROP_ID_PROP;
+    protected static string PROP_FLAG_YES = Resource.PROP_FLAG_YES;
+    protected static string PROP_FLAG_NO = Resource.PROP_FLAG_NO;
 
     /// <summary>
     /// 静的コンストラクタ
@@ -98,6 +110,33 @@ namespace RenteLio.XmlParam
     {
       get { return this._strCheckedVer; }
     }
+    #endregion
+
+    #region 派生クラスが使う別名
+    /// <summary>
+    /// パラメータID
+    /// </summary>
+    protected string propID
+    {
+      get { return this._strID; }
+      set { this._strID = value; }
+    }
+
+    // XmlParam情報を格納するハッシュテーブル
+    protected Hashtable tablePropList { get { return _htColumnKey; } set { _htColumnKey = value; } }
+    protected Hashtable htNodeTag { get { return _htColumnKey; } set { _htColumnKey = value; } }
+    protected Hashtable _htTag { get { return _htColumnKey; } set { _htColumnKey = value; } }
+
+    // 読み込んだファイルのパス
+    protected string filePath { get { return _strFilePath; } set { _strFilePath = value; } }
+
+    // XmlParamパラメータの起動元
+    protected string rootElement { get { return _strStartElm; } set { _strStartElm = value; } }
+
+    // ルート要素名
+    protected string tableName { get { return _strRootElm; } set { _strRootElm = value; } }
+    protected string x_rootName { get { return _strRootElm; } set { _strRootElm = value; } }
+    protected string _sRootElementName { get { return _strRootElm; } set { _strRootElm = value; } }
     #endregion
 
     /// <summary>

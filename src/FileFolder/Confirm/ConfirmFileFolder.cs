@@ -3,7 +3,7 @@ using System.IO;
 
 using RenteLio.EllerenExcept;
 using RenteLio.Localize;
-using RenteLio.Properties.Resource;
+using RenteLio.Properties;
 
 namespace RenteLio.FileFolder.Confirm
 {

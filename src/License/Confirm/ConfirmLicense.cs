@@ -3,7 +3,6 @@ using RenteLio.ComConst;
 using RenteLio.Initialize;
 using RenteLio.EllerenExcept;
 using RenteLio.NtComDll;
-using RenteLio.XmlParam.Client.Comm;
 
 namespace RenteLio.License.Confirm
 {

@@ -3,7 +3,7 @@ using System.Net;
 using System.Net.NetworkInformation;
 
 using RenteLio.EllerenExcept;
-using RenteLio.Properties.Resource;
+using RenteLio.Properties;
 
 namespace RenteLio.Network.WinNetworkCtrl
 {

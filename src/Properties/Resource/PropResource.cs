@@ -1,6 +1,6 @@
-using RenteLio.Properties.Resource;
+using RenteLio.Properties;
 
-namespace RenteLio.Properties.Resource {
+namespace RenteLio.Properties {
 	public class PropResource {
 		private PropResource() {
 		}

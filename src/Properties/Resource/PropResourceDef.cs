@@ -1,6 +1,6 @@
 using RenteLio.ComConst;
 
-namespace RenteLio.Properties.Resource
+namespace RenteLio.Properties
 {
     /// <summary>
     /// ライセンスファイルの項目。

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace RenteLio.Properties.Resource
+namespace RenteLio.Properties
 {
     /// <summary>
     /// システム情報 プロパティクラス

@@ -2,7 +2,7 @@ using RenteLio.ComConst;
 
 
 //---------------------------------------------------------
-namespace RenteLio.Properties.Resource
+namespace RenteLio.Properties
 {
 	//---------------------------------------------------------
 	public class PropRipPrn : AbPropResouece

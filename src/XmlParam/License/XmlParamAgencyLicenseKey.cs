@@ -1,5 +1,5 @@
 using System.Collections;
-using RenteLio.Properties.Resource;
+using RenteLio.Properties;
 
 namespace RenteLio.XmlParam.License
 {
