@@ -222,9 +222,7 @@ namespace RenteLio
 
                         // 相対パスを取得して拡張子を変更する
                         Uri u1 = new Uri(tmpzip), u2 = new Uri(path);
-                        // MakeRelativeUri returns an escaped form, so names with spaces come out
-                        // as %20 in the entry name.
-                        string fileNameInEntry = u1.MakeRelativeUri(u2).ToString();
+                        string fileNameInEntry = Uri.UnescapeDataString(u1.MakeRelativeUri(u2).ToString());
                         // Separators are swapped so entry names use the split form the reader
                         // expects.
                         fileNameInEntry = fileNameInEntry.Replace(Resource.RLARP_SPLIT, Resource.RLARP_SPLIT_DEL);

@@ -495,7 +495,7 @@ namespace RenteLio.RegFile
 			int i2 = 0;
 			// KEY_ROOT の文字列を切り出し、フルファイル名を作る
 			if( wsKey == AbComConst.REG_KEY_ROOT ){
-				strInputData = string.Format("{0}{1}{2}",InitData.Instance.GaltenexProductsPath,wsEntry,PropRegFile.propRegFileExtName);
+				strInputData = string.Format(@"{0}\{1}{2}",InitData.Instance.GaltenexProductsPath,wsEntry,PropRegFile.propRegFileExtName);
 			}else{
 				// wsKey must start with REG_KEY_ROOT and be at least as long; a shorter key makes
 				// Substring throw. The remainder after the root becomes the subfolder.

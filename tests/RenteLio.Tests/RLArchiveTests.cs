@@ -13,22 +13,22 @@ namespace RenteLio.Tests
         public void FolderIsCompressedAndUncompressedByteForByte()
         {
             string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
-            string source = Directory.CreateDirectory(Path.Combine(root, "source", "sub")).Parent.FullName;
+            string source = Directory.CreateDirectory(Path.Combine(root, "source", "Sub Dir")).Parent.FullName;
             byte[] data = new byte[100000];
             new Random(7).NextBytes(data);
-            File.WriteAllText(Path.Combine(source, "a.txt"), "profile");
-            File.WriteAllBytes(Path.Combine(source, "sub", "b.bin"), data);
+            File.WriteAllText(Path.Combine(source, "曲線.txt"), "profile");
+            File.WriteAllBytes(Path.Combine(source, "Sub Dir", "b.bin"), data);
             string archive = Path.Combine(root, "p.rlarp"), name = null;
             try
             {
                 Assert.True(RLArchive.Compress_rlarp(archive, source));
                 Assert.True(RLArchive.UnCompress_rlarp(archive, Path.Combine(root, "out"), ref name));
-                Assert.Equal("profile", File.ReadAllText(Path.Combine(root, "out", "a.txt")));
-                Assert.Equal(data, File.ReadAllBytes(Path.Combine(root, "out", "sub", "b.bin")));
-                Assert.Contains(name, new[] { "a.txt", "b.bin" });
+                Assert.Equal("profile", File.ReadAllText(Path.Combine(root, "out", "曲線.txt")));
+                Assert.Equal(data, File.ReadAllBytes(Path.Combine(root, "out", "Sub Dir", "b.bin")));
+                Assert.Contains(name, new[] { "曲線.txt", "b.bin" });
 
                 Assert.True(RLArchive.UnCompress_rlarp(archive, Path.Combine(root, "again")));
-                Assert.Equal(data, File.ReadAllBytes(Path.Combine(root, "again", "sub", "b.bin")));
+                Assert.Equal(data, File.ReadAllBytes(Path.Combine(root, "again", "Sub Dir", "b.bin")));
             }
             finally
             {

@@ -41,6 +41,14 @@ namespace RenteLio.Tests
             SetGetDelete(access, ToFile);
 
             Assert.Equal(AppFixture.Products + "\\Web\\E" + PropRegFile.propRegFileExtName, access.GetRegFileName(InitData.Instance.RegWeb, "E"));
+
+            // A setting under the root key also lands inside the products folder.
+            string text;
+            Assert.Equal(AbComConst.NT_SUCCESS, access.SetSzEntry(ToFile, LM, AbComConst.REG_KEY_ROOT, "RootInk", "K"));
+            Assert.Equal(AbComConst.NT_SUCCESS, access.GetSzEntry(ToFile, LM, AbComConst.REG_KEY_ROOT, "RootInk", out text));
+            Assert.Equal("K", text);
+            Assert.True(File.Exists(Path.Combine(AppFixture.Products, "RootInk" + PropRegFile.propRegFileExtName)));
+            Assert.Equal(AbComConst.NT_SUCCESS, access.DelEntry(ToFile, LM, AbComConst.REG_KEY_ROOT, "RootInk"));
         }
 
         [Fact]

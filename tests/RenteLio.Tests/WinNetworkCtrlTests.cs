@@ -16,7 +16,7 @@ namespace RenteLio.Tests
             Assert.Equal("127.0.0.1", network.GetIpAdress("127.0.0.1"));
 
             string address = null;
-            AppFixture.CloseDialogs(() => address = network.GetIpAdress("localhost"));
+            Assert.Empty(AppFixture.CloseDialogs(() => address = network.GetIpAdress("localhost")));
             Assert.True(IPAddress.IsLoopback(IPAddress.Parse(address)));
         }
 

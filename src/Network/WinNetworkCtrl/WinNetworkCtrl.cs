@@ -121,8 +121,7 @@ namespace RenteLio.Network.WinNetworkCtrl
             try
             {
                 wsExp.NtLogOut((int)LogOutLevel.DEBUG, PropEllerenResource.propMMiMngString_stInStatement);
-                // IPAddress.Parse failing makes NtIsIPAddress return false, so any non-literal
-                // input is treated as a host name and resolved through DNS.
+                // Any non-literal input is treated as a host name and resolved through DNS.
                 if (!this.NtIsIPAddress(checkAddress))
                 {
                     retVal = this.NtGetServerIPAddress(checkAddress);
@@ -166,10 +165,7 @@ namespace RenteLio.Network.WinNetworkCtrl
             try
             {
                 wsExp.NtLogOut((int)LogOutLevel.DEBUG, PropEllerenResource.propMMiMngString_stInStatement);
-                // The parsed value is discarded; the call is used only for the exception it throws
-                // on non-address text.
-                IPAddress.Parse(checkAddress);
-                retVal = true;
+                retVal = IPAddress.TryParse(checkAddress, out _);
             }
             catch (EllerenException wsEx)
             {
