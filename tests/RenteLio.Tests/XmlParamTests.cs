@@ -29,14 +29,13 @@ namespace RenteLio.Tests
                 File.WriteAllText(file, "<Proxy><Use>1</Use><Address>localhost</Address><PortNo>3128</PortNo>"
                     + "<Account>1</Account><User>user</User><Password>pass</Password></Proxy>");
                 Assert.True(new TestApp().InitilizeClientApp());
-                WebProxy web = null;
-                AppFixture.CloseDialogs(() => web = proxy.GetProxyInfo());
+                WebProxy web = proxy.GetProxyInfo();
                 Assert.True(web.Address.IsLoopback);
                 Assert.Equal(3128, web.Address.Port);
                 Assert.Equal("user", ((NetworkCredential)web.Credentials).UserName);
 
                 proxy.propAccount = false;
-                AppFixture.CloseDialogs(() => web = proxy.GetProxyInfo());
+                web = proxy.GetProxyInfo();
                 Assert.Null(web.Credentials);
 
                 proxy.propUse = false;
