@@ -128,10 +128,11 @@ namespace RenteLio.Localize
 					// ヌル文字またはコメント文 は無視
 					if (str.StartsWith((string)Resource.STRING_LOCALIZE_COMENT) == false && str != "")
 					{
-						// Splits at the first separator only, so values may contain the separator.
-						// A line with no separator gives one element, buffer[1] throws, and the
-						// whole load returns false.
-						buffer = str.Split(delim, 2, StringSplitOptions.RemoveEmptyEntries);
+						// Splits at the first separator only, so values may contain the separator
+						// and a key with nothing after it gets an empty text. A line with no
+						// separator gives one element, buffer[1] throws, and the whole load returns
+						// false.
+						buffer = str.Split(delim, 2, StringSplitOptions.None);
 						// Hashtable.Add throws on a duplicate key. This ends the load with false,
 						// but entries added before it stay in the map.
 						iniKeyValueMap.Add(buffer[0], buffer[1]);

@@ -486,10 +486,12 @@ namespace RenteLio.ProfileMDB
                     }
 
                     // The command is created from the connection before Open; _IsInstalled reuses
-                    // this command, so it needs ConnectDB to have succeeded first.
-                    _pConn = new OleDbConnection(_strConnectionString);
-                    _pCom = _pConn.CreateCommand();
-                    _pConn.Open();
+                    // this command, so it needs ConnectDB to have succeeded first. The connection
+                    // is kept only once Open succeeds, so a failed open is tried again next call.
+                    OleDbConnection pConn = new OleDbConnection(_strConnectionString);
+                    _pCom = pConn.CreateCommand();
+                    pConn.Open();
+                    _pConn = pConn;
                 }
 
                 bRtn = true;
@@ -564,6 +566,7 @@ namespace RenteLio.ProfileMDB
         {
             bool bRtn = false;
             string strSql = null;
+            OleDbDataReader pReader = null;
 
             EllerenException err = new EllerenException(_strOleProvider + (string)a.mq());
 
@@ -576,15 +579,12 @@ namespace RenteLio.ProfileMDB
                 strSql = (string)a.mr() + _EscapeSql(profilename) + (string)a.ms();
                 _pCom.CommandText = strSql;
 
-                OleDbDataReader pReader = _pCom.ExecuteReader();
+                pReader = _pCom.ExecuteReader();
                 // Any returned row counts as installed; the row content is not checked.
                 if (pReader.Read())
                 {
                     bRtn = true;
                 }
-                // The reader is closed only on the normal path; when ExecuteReader or Read throws,
-                // control goes straight to the handlers.
-                pReader.Close();
             }
             catch (EllerenException err1)
             {
@@ -597,6 +597,12 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
+                // The reader is closed on every path, so a failed Read leaves the shared command
+                // free for the next query.
+                if (pReader != null)
+                {
+                    pReader.Close();
+                }
                 err.NtLogOut(1, (string)a.fq());
             }
             return bRtn;

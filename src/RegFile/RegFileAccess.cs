@@ -305,7 +305,7 @@ namespace RenteLio.RegFile
 		public bool IsExistEntry( int iCheck, int iKeyID, string wsKey,
 			string wsEntry )
 		{
-			Boolean iRet = true;
+			Boolean iRet = false;
 			EllerenException ellerenExcept =
 				new EllerenException( strClassName + PropLocalize.propMessage.MsgRegfileaccessIsexistentry5 );
 			try{

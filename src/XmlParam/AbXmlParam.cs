@@ -54,7 +54,7 @@ namespace RenteLio.XmlParam
     public AbXmlParam()
     {
       // Each instance starts with this checked version, which stack_CheckVerNo writes into the
-      // table when the file's version value equals it.
+      // table when the file's version value is missing or equals it.
       _strCheckedVer = (string)a.fm();
     }
 
@@ -144,12 +144,12 @@ namespace RenteLio.XmlParam
     /// </summary>
     protected void stack_CheckVerNo()
     {
-      // The table must hold an entry under the version key; a missing key gives null and the
-      // Equals call throws.
+      // A missing version entry gives null, and the checked version is set in its place.
       string _strXmlVer = (string)_htColumnKey[_strCurVer];
-      if (_strXmlVer.Equals((string)a.fm()))
+      if (_strXmlVer == null || _strXmlVer.Equals((string)a.fm()))
       {
-        // Only the matching value is replaced; any other version text in the file stays untouched.
+        // Only a missing or matching value is replaced; any other version text in the file stays
+        // untouched.
         _htColumnKey[_strCurVer] = _strCheckedVer;
       }
     }

@@ -23,7 +23,7 @@ namespace RenteLio.Tests
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             CultureInfo culture = CultureInfo.InstalledUICulture;
-            File.WriteAllText(MessageFile(folder, culture.Name), "# language\nKey=lang\n");
+            File.WriteAllText(MessageFile(folder, culture.Name), "# language\nEmpty=\nKey=lang\n");
             File.WriteAllText(MessageFile(folder, culture.TwoLetterISOLanguageName), "Key=two=letter\n");
             File.WriteAllText(MessageFile(folder, null), "Key=default\n");
             try
@@ -31,6 +31,7 @@ namespace RenteLio.Tests
                 AppFixture.SetWebValue(Resource.LOC_ID_PATH, folder);
                 MsgLocalizer localizer = new MsgLocalizer();
                 Assert.Equal("lang", localizer.getString("Key"));
+                Assert.Equal("", localizer.getString("Empty"));
                 Assert.Equal(Resource.NO_KEY_STRING, localizer.getString("Other"));
 
                 File.Delete(MessageFile(folder, culture.Name));
@@ -93,9 +94,9 @@ namespace RenteLio.Tests
                 File.Delete(file);
                 locale = FreshLocaleID();
                 string chosen = null;
-                var titles = AppFixture.CloseDialogs(() => chosen = locale.ConvertRocaleID(LocaleID.programList.firmware));
+                string log = AppFixture.LogOf(() => Assert.Empty(AppFixture.CloseDialogs(() => chosen = locale.ConvertRocaleID(LocaleID.programList.firmware))));
                 Assert.Equal(Resource.LOCALEID_LOCALEIDS, chosen);
-                Assert.Equal(new[] { "Error" }, titles);
+                Assert.Contains(Resource.LOCALEID_READLOCALEID_NOTFILEREAD, log);
             }
             finally
             {

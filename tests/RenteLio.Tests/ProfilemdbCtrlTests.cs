@@ -95,10 +95,14 @@ namespace RenteLio.Tests
         [Fact]
         public void InstalledProfilesAndOutputSettingNames()
         {
-            MakeDatabase();
+            File.Delete(Mdb);
             ProfilemdbCtrl profiles = new ProfilemdbCtrl();
-            Assert.True(profiles.ConnectDB());
-            Assert.True(profiles.IsInstalled("P1"));
+            bool connected = true;
+            Assert.Equal(new[] { "Error" }, AppFixture.CloseDialogs(() => connected = profiles.ConnectDB()));
+            Assert.False(connected);
+            MakeDatabase();
+            Assert.Empty(AppFixture.CloseDialogs(() => connected = profiles.ConnectDB() && profiles.IsInstalled("P1")));
+            Assert.True(connected);
             Assert.False(profiles.IsInstalled("P1' OR '1'='1"));
             Assert.True(profiles.DisConnectDB());
 

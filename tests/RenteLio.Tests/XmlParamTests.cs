@@ -121,10 +121,11 @@ namespace RenteLio.Tests
         }
 
         [Fact]
-        public void CheckVersionNeedsTheVersionInTheTable()
+        public void CheckVersionSetsAMissingVersionAndKeepsAnother()
         {
             XmlParamAgencyAuth auth = new XmlParamAgencyAuth();
-            Assert.Throws<NullReferenceException>(() => auth.CheckVersion());
+            auth.CheckVersion();
+            Assert.Equal(auth.propCurrentVersion, auth.propElementData[Resource.a.mo()]);
 
             auth.propElementData[Resource.a.mo()] = "0.9";
             auth.CheckVersion();

@@ -46,8 +46,8 @@ namespace RenteLio.Env.Locale
 		{
 			strClassName = Resource.LOCALEID_CLASSNAME;
 
-			strLocaleId = String.Empty;
-			strLangId = String.Empty;
+			strLocaleId = null;
+			strLangId = null;
 			strLocaleIdFileName = Resource.LOCALEID_LOCALEIDS;
 		}
 
@@ -166,13 +166,14 @@ namespace RenteLio.Env.Locale
                 strLocaleIdDir = szInstallDir.ToString() + Resource.MAPI_DATA_PATH;
 				strLocaleFilePath = strLocaleIdDir + Resource.LOCALEID_LOCALEIDSFILE;
 
-				// The reader is opened before the File.Exists check, so a missing file throws here
-				// and is handled by the outer catch, still returning false.
-				StreamReader objStr = new StreamReader(strLocaleFilePath, Encoding.UTF8);
+				// The reader is opened only after the File.Exists check, so a missing file takes
+				// the not-found branch below and still returns false.
+				StreamReader objStr = null;
 				try
 				{
 					if (File.Exists(strLocaleFilePath))
 					{
+						objStr = new StreamReader(strLocaleFilePath, Encoding.UTF8);
                         while ((prnInfo = objStr.ReadLine()) != null)
 						{
 							//"//"のときは行スキップ
@@ -182,10 +183,10 @@ namespace RenteLio.Env.Locale
 								if (prnInfo != "")
 								{
 									// Splits at the first FIELD1 separator only, so the value part
-									// may itself contain that separator; a line with no separator
-									// yields one field and is ignored unless it equals a category
-									// code.
-									string[] strLocalIdField = prnInfo.Split(strLocalId1, 2, StringSplitOptions.RemoveEmptyEntries);
+									// may itself contain that separator and may be empty; a line
+									// with no separator yields one field and is ignored unless it
+									// equals a category code.
+									string[] strLocalIdField = prnInfo.Split(strLocalId1, 2, StringSplitOptions.None);
 									//分けたものから"License:"を搭載したもので判定
 									if (strLocalIdField[0] == Resource.LOCALEID_READLOCALEID_LICENSE_CODE)
 									{
@@ -251,7 +252,7 @@ namespace RenteLio.Env.Locale
 				}
 				finally
 				{
-					objStr.Close();
+					if (objStr != null) objStr.Close();
 				}
 			}
 			catch (EllerenException objEllerenEx)
@@ -367,9 +368,7 @@ namespace RenteLio.Env.Locale
 		{
 			get
 			{
-				// strLocaleId starts as String.Empty, not null, so this read only happens if the
-				// field was set to null elsewhere; normally the value is empty until ReadLocaleIds
-				// runs.
+				// strLocaleId starts as null, so the first read loads the OS culture and the lists.
 				if (this.strLocaleId == null)
 				{
 					ReadLocaleIds();
@@ -384,8 +383,7 @@ namespace RenteLio.Env.Locale
 		{
 			get
 			{
-				// Same as above: strLangId starts as String.Empty, so the lazy read is skipped
-				// unless the field becomes null.
+				// Same as above: strLangId starts as null until ReadLocaleIds runs.
 				if (this.strLangId == null)
 				{
 					ReadLocaleIds();
