@@ -27,7 +27,7 @@ namespace RenteLio.Initialize
 	public abstract class AbAppInitialize
 	{
 		#region フィールド
-		private string ipMyModuleName = (string)Resource.DEFAULT_EXTERN_ID;
+		private string ipMyModuleName = Resource.DEFAULT_EXTERN_ID;
 
 		/// <summary>
 		/// Default used until ArgNativeInitilize reads the module's level. Messages with a level
@@ -61,7 +61,7 @@ namespace RenteLio.Initialize
 		public virtual void FinalizeClientApp()
 		{
 			EllerenException pEx = new EllerenException( this.ipMyModuleName + Resource.END );
-			pEx.NtLogOut( 1, (string)Resource.LOG_CALLED_FINALIZE );
+			pEx.NtLogOut( 1, Resource.LOG_CALLED_FINALIZE );
 
 			// Shuts down the library before logging, the reverse of the start order, so the
 			// library can still log while it stops.
@@ -82,7 +82,7 @@ namespace RenteLio.Initialize
 			string[] arg, delim;
 			string retStr = null;
 
-			delim = new string[] { (string)Resource.ARG_SEPARATE_STRING };
+			delim = new string[] { Resource.ARG_SEPARATE_STRING };
 
 			try
 			{
@@ -92,20 +92,20 @@ namespace RenteLio.Initialize
 					// An argument with no separator gives one element, so reading arg[1] below
 					// throws. The message is returned as the error string instead of being thrown.
 					arg = args[i].Split( delim, 2, StringSplitOptions.RemoveEmptyEntries );
-					if ( arg[0] == (string)Resource.ARG_RELOAD_ROP )
+					if ( arg[0] == Resource.ARG_RELOAD_ROP )
 					{
 						// Backslashes are removed from the reload argument before it is stored.
-						InitData.Instance.ArgBat = arg[1].Replace( (string)Resource.BACKSLASH_STRING, "" );
+						InitData.Instance.ArgBat = arg[1].Replace( Resource.BACKSLASH_STRING, "" );
 					}
-					else if ( arg[0] == (string)Resource.ARG_REG_RLP )
+					else if ( arg[0] == Resource.ARG_REG_RLP )
 					{
 						InitData.Instance.RegRLP = arg[1];
 					}
-					else if ( arg[0] == (string)Resource.ARG_MODE_ELLEREN )
+					else if ( arg[0] == Resource.ARG_MODE_ELLEREN )
 					{
 						InitData.Instance.ModeElleren = arg[1];
 					}
-					else if ( arg[0] == (string)Resource.ARG_REG_WEB )
+					else if ( arg[0] == Resource.ARG_REG_WEB )
 					{
 						InitData.Instance.RegWeb = arg[1];
 					}
@@ -140,7 +140,7 @@ namespace RenteLio.Initialize
 
 				if( n_exeErrStr != null )
 				{
-					errStr = String.Format( (string)Resource.ARG_ERROR_FORMAT, n_exeErrStr );
+					errStr = String.Format( Resource.ARG_ERROR_FORMAT, n_exeErrStr );
 					throw new System.Exception( errStr );
 				}
 
@@ -154,7 +154,7 @@ namespace RenteLio.Initialize
 				//=========================================================
 				if( NtLogDllCtrl.NtWebClientLog_Initialize( InitData.Instance.RegWeb ) == false )
 				{
-					errStr = (string)Resource.FAILURE_LOG_INIT;
+					errStr = Resource.FAILURE_LOG_INIT;
 					throw new System.Exception( errStr );
 				}
 				// Reads moduleName, so setModuleName must run before this method. Logging must
@@ -172,7 +172,7 @@ namespace RenteLio.Initialize
 			catch (System.Exception pEx)
 			{
 				// Logging may not be up yet, so failures here are shown only in a dialog.
-				MessageBox.Show( pEx.Message, (string)Resource.GET_ARG_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+				MessageBox.Show( pEx.Message, Resource.GET_ARG_ERROR, MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 			}
 
 			return bRet;
@@ -191,7 +191,7 @@ namespace RenteLio.Initialize
 
 			try
 			{
-				pEx.NtLogOut(1, (string)Resource.LOG_CALLED_START);
+				pEx.NtLogOut(1, Resource.LOG_CALLED_START);
 
 				//========================================
 				// 環境設定初期化処理
@@ -200,7 +200,7 @@ namespace RenteLio.Initialize
 				{
 					// A EllerenException thrown here is caught below and reported using its own mode.
 					// Other exceptions get an error dialog.
-					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, (string)Resource.ENV_INITIALIZE_ERR_MSG); throw pEx;
+					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, Resource.ENV_INITIALIZE_ERR_MSG); throw pEx;
 				}
 
 				//========================================
@@ -208,7 +208,7 @@ namespace RenteLio.Initialize
 				//========================================
 				if (this.SettingPrepare() == false)
 				{
-					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, (string)Resource.PROD_INITIALIZE_ERR_MSG); throw pEx;
+					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, Resource.PROD_INITIALIZE_ERR_MSG); throw pEx;
 				}
 
 				//========================================
@@ -221,7 +221,7 @@ namespace RenteLio.Initialize
 				//========================================
 				if (this.Initilize_Unique() == false)
 				{
-					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, (string)Resource.UNIQUE_INITIALIZE_ERR_MSG); throw pEx;
+					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, Resource.UNIQUE_INITIALIZE_ERR_MSG); throw pEx;
 				}
 
 				bExeRet = true;
@@ -237,7 +237,7 @@ namespace RenteLio.Initialize
 			}
 			finally
 			{
-				pEx.NtLogOut(1, (string)Resource.LOG_CALLED_END);
+				pEx.NtLogOut(1, Resource.LOG_CALLED_END);
 			}
 
 			return bExeRet;
@@ -260,12 +260,12 @@ namespace RenteLio.Initialize
 
 			try
 			{
-				pEx.NtLogOut(1, (string)Resource.LOG_CALLED_START);
+				pEx.NtLogOut(1, Resource.LOG_CALLED_START);
 
 				paramProxy = InitData.Instance.ParamProxyInstance;
 				if (paramProxy.Init(InitData.Instance.RegWeb) == false)
 				{
-					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, (string)Resource.XMLPARAM_INIT_ERR_MSG);
+					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, Resource.XMLPARAM_INIT_ERR_MSG);
 					throw pEx;
 				}
 
@@ -273,7 +273,7 @@ namespace RenteLio.Initialize
 				nRet = InitData.Instance.XmlParmIOInstance.LoadXmlParam(ref xmlParam, ref nLoadStatus, true);
 				if (nRet == AbComConst.RET_XMLPM_ERROR)
 				{
-					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, (string)Resource.XMLPARAM_INIT_ERR_MSG);
+					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, Resource.XMLPARAM_INIT_ERR_MSG);
 					throw pEx;
 				}
 
@@ -282,7 +282,7 @@ namespace RenteLio.Initialize
 				if (nRet == AbComConst.RET_XMLPM_NOTFILE
 					&& InitData.Instance.XmlParmIOInstance.SaveXmlParam(xmlParam, true) == AbComConst.RET_XMLPM_ERROR)
 				{
-					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, (string)Resource.XMLPARAM_INIT_ERR_MSG);
+					pEx.SetParameter(EllerenException.OUT_MODE_ERROUT, Resource.XMLPARAM_INIT_ERR_MSG);
 					throw pEx;
 				}
 
@@ -299,7 +299,7 @@ namespace RenteLio.Initialize
 			}
 			finally
 			{
-				pEx.NtLogOut(1, (string)Resource.LOG_CALLED_END);
+				pEx.NtLogOut(1, Resource.LOG_CALLED_END);
 			}
 
 			return bExeRet;
@@ -321,8 +321,8 @@ namespace RenteLio.Initialize
 			bool bExeRet = false;
 			try
 			{
-				Res = String.Format((string)Resource.PROP_BASE_FILE, InitData.Instance.GaltenexProductsPath);
-				Info = String.Format((string)Resource.WIN_INFO_FILE, InitData.Instance.GaltenexProductsPath);
+				Res = String.Format(Resource.PROP_BASE_FILE, InitData.Instance.GaltenexProductsPath);
+				Info = String.Format(Resource.WIN_INFO_FILE, InitData.Instance.GaltenexProductsPath);
 
 				PropResourceIO propResIo = new PropResourceIO();
 				// The settings file is rewritten only when the Windows info can be read, and then
@@ -388,7 +388,7 @@ namespace RenteLio.Initialize
 			}
 			finally
 			{
-				pNtEx.NtLogOut(1, (string)Resource.LOG_CALLED_END);
+				pNtEx.NtLogOut(1, Resource.LOG_CALLED_END);
 			}
 
 			return bExeRet;
@@ -425,7 +425,7 @@ namespace RenteLio.Initialize
 			}
 			finally
 			{
-				pEx.NtLogOut(1, (string)Resource.LOG_CALLED_END);
+				pEx.NtLogOut(1, Resource.LOG_CALLED_END);
 			}
 
 			return ;
@@ -452,9 +452,9 @@ namespace RenteLio.Initialize
 		{
 			// Lower numbers are more important. A message is logged only when its level is at or
 			// below the configured level.
-			if( (int)logLevelNumber <= this.logLevel )
+			if( logLevelNumber <= this.logLevel )
 			{
-				NtLogDllCtrl.WebClientMsgLogW( (int)logLevelNumber, message, MethodName, 0, (IntPtr)this.logStringID );
+				NtLogDllCtrl.WebClientMsgLogW( logLevelNumber, message, MethodName, 0, (IntPtr)this.logStringID );
 			}
 		}
 
@@ -472,7 +472,7 @@ namespace RenteLio.Initialize
 			DialogResult dr;
 			// Needs PropLocalize loaded. Without it, the dialog title falls back to the
 			// localizer's missing-key text.
-			string titleMsg = PropLocalize.propLiteral.getString( (string)Resource.RES_KIND_ERR );
+			string titleMsg = PropLocalize.propLiteral.getString( Resource.RES_KIND_ERR );
 
 			dr = MessageBox.Show(message
 								, titleMsg
@@ -489,7 +489,7 @@ namespace RenteLio.Initialize
 			NtLogDllCtrl.WebClientMsgErrW( 0, 0, message, MethodName, 0, (IntPtr)this.logStringID );
 
 			DialogResult dr;
-			string titleMsg = PropLocalize.propLiteral.getString( (string)Resource.RES_KIND_WARN );
+			string titleMsg = PropLocalize.propLiteral.getString( Resource.RES_KIND_WARN );
 
 			dr = MessageBox.Show(message
 												, titleMsg

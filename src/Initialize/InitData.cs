@@ -88,7 +88,7 @@ namespace RenteLio.Initialize
 			}
 			get
 			{
-				return (XmlParamProxy)this.objParamProxy;
+				return this.objParamProxy;
 			}
 		}
 		#endregion
@@ -105,7 +105,7 @@ namespace RenteLio.Initialize
 			}
 			get
 			{
-				return (XmlParamUndoInfo)this.objParamUndoInfo;
+				return this.objParamUndoInfo;
 			}
 		}
 		#endregion
@@ -120,7 +120,7 @@ namespace RenteLio.Initialize
 			}
 			get
 			{
-				return (XmlParamIO)this.objxmlParamIO;
+				return this.objxmlParamIO;
 			}
 		}
 		#endregion
@@ -135,7 +135,7 @@ namespace RenteLio.Initialize
 			}
 			get
 			{
-				return (AbAppInitialize)this.objAbAppInitialize;
+				return this.objAbAppInitialize;
 			}
 		}
 		#endregion

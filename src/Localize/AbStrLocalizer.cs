@@ -68,27 +68,27 @@ namespace RenteLio.Localize
 				rk = Registry.LocalMachine.OpenSubKey(regkey);
 				// If the key is missing, rk is null and this throws. The catch below only writes
 				// to the console, so the caller gets null.
-				localizePath = (string)(rk.GetValue((string)Resource.LOC_ID_PATH));
+				localizePath = (string)rk.GetValue(Resource.LOC_ID_PATH);
 
 				rk.Close();
 
 				if (localizePath == null)
 				{
 					string errStr;
-					errStr = String.Format( (string)Resource.GET_VMETHOD_ERROR
-					, ((System.Reflection.MemberInfo)(System.Reflection.MethodBase.GetCurrentMethod())).DeclaringType.Name
-					, ((System.Reflection.MemberInfo)(System.Reflection.MethodBase.GetCurrentMethod())).Name
+					errStr = String.Format( Resource.GET_VMETHOD_ERROR
+					, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name
+					, System.Reflection.MethodBase.GetCurrentMethod().Name
 					, Resource.NULL_POINTER_MSG
 					);
 					throw new Exception( errStr );
 				}
 				// Only reached when the registry value exists, so a null return always means
 				// failure.
-				localizePath = (string)(localizePath + Resource.LOC_ID_FILE_EXTENSION);
+				localizePath = localizePath + Resource.LOC_ID_FILE_EXTENSION;
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine( (string)Resource.FUNC_ERROR_FORMAT + e.Message + (string)Resource.REG_LOC_ID );
+				Console.WriteLine( Resource.FUNC_ERROR_FORMAT + e.Message + Resource.REG_LOC_ID );
 			}
 
 			return localizePath;
@@ -99,7 +99,7 @@ namespace RenteLio.Localize
 		public bool setLocalizeID(string filePath)
 		{
 			bool ret = false;
-			string[] delim = {(string)Resource.EQUAL_STRING};
+			string[] delim = {Resource.EQUAL_STRING};
 			string str = "";
 			string iniErrStr = null;
 			StreamReader sr = null;
@@ -114,9 +114,9 @@ namespace RenteLio.Localize
 				if( File.Exists( filePath ) == false )
 				{
 					string errStr;
-					errStr = String.Format( (string)Resource.GET_VMETHOD_ERROR
-						, ((System.Reflection.MemberInfo)(System.Reflection.MethodBase.GetCurrentMethod())).DeclaringType.Name
-						, ((System.Reflection.MemberInfo)(System.Reflection.MethodBase.GetCurrentMethod())).Name
+					errStr = String.Format( Resource.GET_VMETHOD_ERROR
+						, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name
+						, System.Reflection.MethodBase.GetCurrentMethod().Name
 						, Resource.FILE_EXIST_MSG
 						);
 					throw new Exception( errStr );
@@ -126,7 +126,7 @@ namespace RenteLio.Localize
 				while ((str = sr.ReadLine()) != null)
 				{
 					// ヌル文字またはコメント文 は無視
-					if (str.StartsWith((string)Resource.STRING_LOCALIZE_COMENT) == false && str != "")
+					if (str.StartsWith(Resource.STRING_LOCALIZE_COMENT) == false && str != "")
 					{
 						// Splits at the first separator only, so values may contain the separator
 						// and a key with nothing after it gets an empty text. A line with no
@@ -144,7 +144,7 @@ namespace RenteLio.Localize
 			catch (Exception ex)
 			{
 				//Write the message
-				iniErrStr = (string)Resource.FUNC_ERROR_FORMAT + ex.Message + (string)Resource.REG_LOC_ID;
+				iniErrStr = Resource.FUNC_ERROR_FORMAT + ex.Message + Resource.REG_LOC_ID;
 				Console.WriteLine(iniErrStr);
 			}
 			finally
@@ -163,7 +163,7 @@ namespace RenteLio.Localize
 
 			// An unknown key returns the NO_KEY_STRING resource instead of null, so callers can
 			// always display the result.
-			ret = (iniKeyValueMap[keyName] != null ? (string)iniKeyValueMap[keyName] : (string)Resource.NO_KEY_STRING);
+			ret = (iniKeyValueMap[keyName] != null ? (string)iniKeyValueMap[keyName] : Resource.NO_KEY_STRING);
 
 			return ret;
 		}

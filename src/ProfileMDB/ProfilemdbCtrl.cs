@@ -56,7 +56,7 @@ namespace RenteLio.ProfileMDB
         {
             // Only the provider prefix is set here; the path, connection string and gray text stay
             // null until _SetMdbPath runs, which every query and _ConnectDB call first.
-            _strOleProvider = (string)a.ns();
+            _strOleProvider = a.ns();
             _strProfilemdbPath = null;
             _strConnectionString = null;
             _strGray = null;
@@ -76,11 +76,11 @@ namespace RenteLio.ProfileMDB
 
             // The exception object is built up front so that every path, including the finally
             // block, can write the entry and exit log through it.
-            EllerenException err = new EllerenException(_strOleProvider + (string)a.lp());
+            EllerenException err = new EllerenException(_strOleProvider + a.lp());
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 //---------------------------------------
                 // _strConnectionString変数にmdbへの接続文字列を格納する。
@@ -93,13 +93,13 @@ namespace RenteLio.ProfileMDB
                     // lets the EllerenException handler report it and the method return false.
                     if (_strProfilemdbPath == null)
                     {
-                        strCaption = (string)a.lq() + AbComConst.REG_KEY_PROFILE + (string)a.ft();
+                        strCaption = a.lq() + AbComConst.REG_KEY_PROFILE + a.ft();
                         err.SetParameter(EllerenException.OUT_MODE_ERROUT, strCaption);
                         throw err;
                     }
                     // The connection string is cached once built, so a registry change after the
                     // first successful call is not picked up by this instance.
-                    _strConnectionString = (string)a.no() + _strProfilemdbPath;
+                    _strConnectionString = a.no() + _strProfilemdbPath;
                 }
                 //---------------------------------------
 
@@ -120,13 +120,13 @@ namespace RenteLio.ProfileMDB
                         out codeStrOut);
 
                     // 日本語・英語用
-                    if (codeStrOut.CompareTo((string)a.np()) == 0)
+                    if (codeStrOut.CompareTo(a.np()) == 0)
                     {
-                        _strGray = (string)a.nq();
+                        _strGray = a.nq();
                     }
                     else
                     {
-                        _strGray = (string)a.nr();
+                        _strGray = a.nr();
                     }
                 }
                 //---------------------------------------
@@ -147,7 +147,7 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return bRtn;
         }
@@ -161,7 +161,7 @@ namespace RenteLio.ProfileMDB
         /// <returns>成否</returns>
         public bool GetModelInfo(ref DataSet pdbDataSet)
         {
-            return ((bool)_GetModelInfo(ref pdbDataSet));
+            return _GetModelInfo(ref pdbDataSet);
         }
 
         /// <summary>
@@ -175,8 +175,7 @@ namespace RenteLio.ProfileMDB
         public bool GetInkInfo(string ModelCode,
             string ModelSubCode, string InternalCode, ref DataSet pdbDataSet)
         {
-            return ((bool)
-             _GetInkInfo(ModelCode, ModelSubCode, InternalCode, ref pdbDataSet));
+            return _GetInkInfo(ModelCode, ModelSubCode, InternalCode, ref pdbDataSet);
         }
 
         /// <summary>
@@ -186,7 +185,7 @@ namespace RenteLio.ProfileMDB
         /// <returns>成否</returns>
         public bool GetAreaInfo(ref DataSet pdbDataSet)
         {
-            return ((bool)_GetAreaInfo(ref pdbDataSet));
+            return _GetAreaInfo(ref pdbDataSet);
         }
 
         /// <summary>
@@ -196,7 +195,7 @@ namespace RenteLio.ProfileMDB
         /// <returns>成否</returns>
         public bool GetColorsetInfo(ref DataSet pdbDataSet)
         {
-            return ((bool)_GetColorsetInfo(ref pdbDataSet));
+            return _GetColorsetInfo(ref pdbDataSet);
         }
 
         /// <summary>
@@ -205,7 +204,7 @@ namespace RenteLio.ProfileMDB
         /// <returns>成否</returns>
         public bool ConnectDB()
         {
-            return ((bool)_ConnectDB());
+            return _ConnectDB();
         }
 
         /// <summary>
@@ -214,7 +213,7 @@ namespace RenteLio.ProfileMDB
         /// <returns>成否</returns>
         public bool DisConnectDB()
         {
-            return ((bool)_DisConnectDB());
+            return _DisConnectDB();
         }
 
         /// <summary>
@@ -227,7 +226,7 @@ namespace RenteLio.ProfileMDB
         public string GetOutputSettingName(string machineCD, string machineSubCD,
             string outputsettingcd)
         {
-            return (string)_GetOutputSettingName(machineCD, machineSubCD, outputsettingcd);
+            return _GetOutputSettingName(machineCD, machineSubCD, outputsettingcd);
         }
 
         /// <summary>
@@ -237,7 +236,7 @@ namespace RenteLio.ProfileMDB
         /// <returns>導入済の場合true</returns>
         public bool IsInstalled(string profilename)
         {
-            return ((bool)_IsInstalled(profilename));
+            return _IsInstalled(profilename);
         }
 
         #endregion
@@ -253,22 +252,22 @@ namespace RenteLio.ProfileMDB
             string strCaption = null;
             string strSql = null;
 
-            EllerenException err = new EllerenException(_strOleProvider + (string)a.nm());
+            EllerenException err = new EllerenException(_strOleProvider + a.nm());
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 // The path and gray text must be set before the SQL is built, because the query
                 // text and connection string both depend on them.
                 if (!_SetMdbPath())
                 {
-                    strCaption = (string)a.nb();
+                    strCaption = a.nb();
                     err.SetParameter(EllerenException.OUT_MODE_ERROUT, strCaption);
                     throw err;
                 }
 
-                strSql = (string)a.nn();
+                strSql = a.nn();
                 OleDbDataAdapter pAdapter = new OleDbDataAdapter(strSql, _strConnectionString);
                 // Fill adds rows into the caller's DataSet under this table key; calling twice on
                 // the same DataSet appends rows again rather than replacing them.
@@ -287,7 +286,7 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return bRtn;
         }
@@ -308,15 +307,15 @@ namespace RenteLio.ProfileMDB
             string strSql = null;
             string strTableName = null;
 
-            EllerenException err = new EllerenException(_strOleProvider + (string)a.ng());
+            EllerenException err = new EllerenException(_strOleProvider + a.ng());
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 if (!_SetMdbPath())
                 {
-                    strCaption = (string)a.nb();
+                    strCaption = a.nb();
                     err.SetParameter(EllerenException.OUT_MODE_ERROUT, strCaption);
                     throw err;
                 }
@@ -324,15 +323,15 @@ namespace RenteLio.ProfileMDB
                 // Each caller value is passed through _EscapeSql so a single quote inside a code
                 // doubles instead of ending the SQL literal; the gray text is inserted as is.
                 strSql = string.Concat(new string[] {
-                    (string)a.nh(),
+                    a.nh(),
                     _strGray,
-                    (string)a.ni(),
+                    a.ni(),
                     _EscapeSql(ModelCode),
-                    (string)a.nj(),
+                    a.nj(),
                     _EscapeSql(ModelSubCode),
-                    (string)a.nk(),
+                    a.nk(),
                     _EscapeSql(InternalCode),
-                    (string)a.nl() });
+                    a.nl() });
                 // The table name is the three codes joined without a separator, so "AB"+"C"+"D"
                 // and "A"+"BC"+"D" both map to "ABCD" and would fill the same table.
                 strTableName = ModelCode + ModelSubCode + InternalCode;
@@ -353,7 +352,7 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return bRtn;
         }
@@ -369,22 +368,22 @@ namespace RenteLio.ProfileMDB
             string strCaption = null;
             string strSql = null;
 
-            EllerenException err = new EllerenException(_strOleProvider + (string)a.ne());
+            EllerenException err = new EllerenException(_strOleProvider + a.ne());
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 if (!_SetMdbPath())
                 {
-                    strCaption = (string)a.nb();
+                    strCaption = a.nb();
                     err.SetParameter(EllerenException.OUT_MODE_ERROUT, strCaption);
                     throw err;
                 }
 
                 // The gray text is appended directly to the query, so the query text must end
                 // where that value is expected.
-                strSql = (string)a.nf() + _strGray;
+                strSql = a.nf() + _strGray;
                 OleDbDataAdapter pAdapter = new OleDbDataAdapter(strSql, _strConnectionString);
                 pAdapter.Fill(pdbDataSet, AbComConst.DS_TBLKEY_AREA);
 
@@ -401,7 +400,7 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return bRtn;
         }
@@ -418,20 +417,20 @@ namespace RenteLio.ProfileMDB
             string strCaption = null;
             string strSql = null;
 
-            EllerenException err = new EllerenException(_strOleProvider + (string)a.nc());
+            EllerenException err = new EllerenException(_strOleProvider + a.nc());
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 if (!_SetMdbPath())
                 {
-                    strCaption = (string)a.nb();
+                    strCaption = a.nb();
                     err.SetParameter(EllerenException.OUT_MODE_ERROUT, strCaption);
                     throw err;
                 }
 
-                strSql = (string)a.nd() + _strGray;
+                strSql = a.nd() + _strGray;
                 OleDbDataAdapter pAdapter = new OleDbDataAdapter(strSql, _strConnectionString);
                 pAdapter.Fill(pdbDataSet, AbComConst.DS_TBLKEY_COLORSET);
 
@@ -455,7 +454,7 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return bRtn;
         }
@@ -469,18 +468,18 @@ namespace RenteLio.ProfileMDB
             bool bRtn = false;
             string strCaption = null;
 
-            EllerenException err = new EllerenException(_strOleProvider + (string)a.na());
+            EllerenException err = new EllerenException(_strOleProvider + a.na());
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 // A second call while a connection is open does nothing and still returns true.
                 if (_pConn == null)
                 {
                     if (!_SetMdbPath())
                     {
-                        strCaption = (string)a.nb();
+                        strCaption = a.nb();
                         err.SetParameter(EllerenException.OUT_MODE_ERROUT, strCaption);
                         throw err;
                     }
@@ -507,7 +506,7 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return bRtn;
         }
@@ -520,11 +519,11 @@ namespace RenteLio.ProfileMDB
         {
             bool bRtn = false;
 
-            EllerenException err = new EllerenException(_strOleProvider + (string)a.mz());
+            EllerenException err = new EllerenException(_strOleProvider + a.mz());
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 if (_pCom != null)
                 {
@@ -552,7 +551,7 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return bRtn;
         }
@@ -568,15 +567,15 @@ namespace RenteLio.ProfileMDB
             string strSql = null;
             OleDbDataReader pReader = null;
 
-            EllerenException err = new EllerenException(_strOleProvider + (string)a.mq());
+            EllerenException err = new EllerenException(_strOleProvider + a.mq());
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 // This runs on the shared command without calling _SetMdbPath; if ConnectDB was
                 // not called, _pCom is null and the resulting exception is reported, giving false.
-                strSql = (string)a.mr() + _EscapeSql(profilename) + (string)a.ms();
+                strSql = a.mr() + _EscapeSql(profilename) + a.ms();
                 _pCom.CommandText = strSql;
 
                 pReader = _pCom.ExecuteReader();
@@ -603,7 +602,7 @@ namespace RenteLio.ProfileMDB
                 {
                     pReader.Close();
                 }
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return bRtn;
         }
@@ -646,7 +645,7 @@ namespace RenteLio.ProfileMDB
                 // null and callers see no database.
                 if (Buf.ToString() != null && (!Buf.ToString().Equals("")))
                 {
-                    cap = Buf.ToString() + (string)a.fy() + AbComConst.PROFILE_MDB_NAME;
+                    cap = Buf.ToString() + a.fy() + AbComConst.PROFILE_MDB_NAME;
                 }
             }
 

@@ -28,11 +28,11 @@ namespace RenteLio.ProfileMDB
 
             try
             {
-                err.NtLogOut(1, (string)a.fo());
+                err.NtLogOut(1, a.fo());
 
                 if (!_SetMdbPath())
                 {
-                    strCaption = (string)a.nb();
+                    strCaption = a.nb();
                     err.SetParameter(EllerenException.OUT_MODE_ERROUT, strCaption);
                     throw err;
                 }
@@ -66,7 +66,7 @@ namespace RenteLio.ProfileMDB
             }
             finally
             {
-                err.NtLogOut(1, (string)a.fq());
+                err.NtLogOut(1, a.fq());
             }
             return strName;
         }

@@ -203,7 +203,7 @@ namespace RenteLio.RegFile
 			string strInputData;
 			EllerenException ellerenExcept = new EllerenException( strClassName + PropLocalize.propMessage.MsgRegfileaccessGetdwordentry3 );
 			// Cleared first so the caller gets 0 whenever the read fails.
-			dwInputEntry = (uint)0;
+			dwInputEntry = 0;
 			try{
 				ellerenExcept.NtLogOut( 1
 					,  PropLocalize.propMessage.MsgComTracein );

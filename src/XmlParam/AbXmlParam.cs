@@ -43,9 +43,9 @@ namespace RenteLio.XmlParam
     {
       // These values are static and shared by every subclass, set once before the first instance
       // is made.
-      _strCurVer = (string)a.mo();
-      _strSep = (string)a.mp();
-      _strCurVerForm = (string)a.lt();
+      _strCurVer = a.mo();
+      _strSep = a.mp();
+      _strCurVerForm = a.lt();
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ namespace RenteLio.XmlParam
     {
       // Each instance starts with this checked version, which stack_CheckVerNo writes into the
       // table when the file's version value is missing or equals it.
-      _strCheckedVer = (string)a.fm();
+      _strCheckedVer = a.fm();
     }
 
     /// <summary>
@@ -146,7 +146,7 @@ namespace RenteLio.XmlParam
     {
       // A missing version entry gives null, and the checked version is set in its place.
       string _strXmlVer = (string)_htColumnKey[_strCurVer];
-      if (_strXmlVer == null || _strXmlVer.Equals((string)a.fm()))
+      if (_strXmlVer == null || _strXmlVer.Equals(a.fm()))
       {
         // Only a missing or matching value is replaced; any other version text in the file stays
         // untouched.

@@ -35,7 +35,7 @@ namespace RenteLio.Properties
         {
             // The own format version is fixed at construction and has no setter; propFormatVersion
             // starts equal to it but may be overwritten later, so the two can differ.
-            _strMyFormatVer = (string)Properties.Resource.a.ma();
+            _strMyFormatVer = Properties.Resource.a.ma();
             _strPropCancelKey = RenteLio.ComConst.AbComConst.INI_CANCELLEY;
             _strPropFormatVersion = _strMyFormatVer;
         }

@@ -35,7 +35,7 @@ namespace RenteLio.Properties
 					iPropRipPrn	= new PropRipPrn();
 				}
 				
-				return (PropRipPrn) iPropRipPrn;
+				return iPropRipPrn;
 			}
 		}
 
