@@ -65,7 +65,7 @@ namespace RenteLio
                 java.io.FileOutputStream fos = null;
 
                 // 解凍した製品名
-                string str = null;
+                string entryFileName = null;
 
                 // Each run logs a start and an end around its work. The end entry is written in
                 // finally even when the run fails.
@@ -92,11 +92,11 @@ namespace RenteLio
                             continue;
 
                         // ファイル操作に備える
-                        str = Path.GetFileName(zipEntry.getName());
+                        entryFileName = Path.GetFileName(zipEntry.getName());
                         // The entry's own folder path is kept under saveFolder, so nested archive
                         // paths are recreated.
                         string tempFolder = Path.Combine(saveFolder, Path.GetDirectoryName(zipEntry.getName()));
-                        string savePath = Path.Combine(tempFolder, str);
+                        string savePath = Path.Combine(tempFolder, entryFileName);
                         // Entries whose full path falls outside saveFolder, such as ones holding
                         // "..", are rejected. The exception aborts the whole run, and files
                         // already written stay on disk.
@@ -126,7 +126,7 @@ namespace RenteLio
 
                     // 後処理
                     // 製品名返却
-                    unCompressName = str;
+                    unCompressName = entryFileName;
                     // Set only after the loop ends. The name is the last file entry, and stays
                     // null if the archive holds no files.
                     result = true;

@@ -97,9 +97,9 @@ namespace RenteLio.Code
                 }
 
                 /* キー、IVを演算用の値から生成 */
-                RijndaelManaged pm = new RijndaelManaged();
-                pm.Key = GetCreateKeyCode(Encoding.UTF8.GetBytes(sb_key.ToString()), pm.Key.Length);
-                pm.IV = GetCreateKeyCode(Encoding.UTF8.GetBytes(sb_iv.ToString()), pm.IV.Length);
+                RijndaelManaged rijndael = new RijndaelManaged();
+                rijndael.Key = GetCreateKeyCode(Encoding.UTF8.GetBytes(sb_key.ToString()), rijndael.Key.Length);
+                rijndael.IV = GetCreateKeyCode(Encoding.UTF8.GetBytes(sb_iv.ToString()), rijndael.IV.Length);
 
                 MemoryStream ms = new MemoryStream();
                 try
@@ -107,7 +107,7 @@ namespace RenteLio.Code
                     if (IsEncrypt)
                     {
                         //文字から認証用に変換
-                        using (CryptoStream cs = new CryptoStream(ms, pm.CreateEncryptor(), CryptoStreamMode.Write))
+                        using (CryptoStream cs = new CryptoStream(ms, rijndael.CreateEncryptor(), CryptoStreamMode.Write))
                         {
                             cs.Write(byteStr, 0, byteStr.Length);
                             cs.FlushFinalBlock();
@@ -117,7 +117,7 @@ namespace RenteLio.Code
                     else
                     {
                         //認証用から文字に変換
-                        using (CryptoStream cs = new CryptoStream(ms, pm.CreateDecryptor(), CryptoStreamMode.Write))
+                        using (CryptoStream cs = new CryptoStream(ms, rijndael.CreateDecryptor(), CryptoStreamMode.Write))
                         {
                             cs.Write(byteStr, 0, byteStr.Length);
                             cs.FlushFinalBlock();

@@ -13,7 +13,7 @@ namespace RenteLio.Localize
         /// File-type segment of the localization file name. The constructor reads it from
         /// resources, and it must be set before the file lookup runs.
         /// </summary>
-        private string jsFile;
+        private string fileType;
 
         /// <summary>
         /// MsgLocalizer
@@ -21,8 +21,8 @@ namespace RenteLio.Localize
         public MsgLocalizer()
         {
             // Must come before the lookup below, because every candidate file name is built with
-            // jsFile.
-            jsFile = RenteLio.Properties.Resource.LocFileType;
+            // fileType.
+            fileType = RenteLio.Properties.Resource.LocFileType;
             // The lookup that follows reads propLang and propTwoLang, so this call is placed ahead
             // of it.
             getLang();
@@ -46,7 +46,7 @@ namespace RenteLio.Localize
             // own trailing separator for the path to be valid.
             string folderPath = getLocalizeFolderPath();
 
-            // Each candidate is folderPath, then MsgLocalizerFileName, then jsFile, then the
+            // Each candidate is folderPath, then MsgLocalizerFileName, then fileType, then the
             // separator and language, then the extension. The default candidate has no separator
             // or language segment.
             try
@@ -57,7 +57,7 @@ namespace RenteLio.Localize
                 string locIDLang =
                     folderPath +
                     RenteLio.Properties.Resource.MsgLocalizerFileName +
-                    jsFile +
+                    fileType +
                     RenteLio.Properties.Resource.LocLangSeparator +
                     propLang +
                     RenteLio.Properties.Resource.LocFileExtension;
@@ -68,7 +68,7 @@ namespace RenteLio.Localize
                 string locIDTwoLang =
                     folderPath +
                     RenteLio.Properties.Resource.MsgLocalizerFileName +
-                    jsFile +
+                    fileType +
                     RenteLio.Properties.Resource.LocLangSeparator +
                     propTwoLang +
                     RenteLio.Properties.Resource.LocFileExtension;
@@ -79,7 +79,7 @@ namespace RenteLio.Localize
                 string locIDDefault =
                     folderPath +
                     RenteLio.Properties.Resource.MsgLocalizerFileName +
-                    jsFile +
+                    fileType +
                     RenteLio.Properties.Resource.LocFileExtension;
 
                 // 言語(propLang)のローカライズファイルが存在しない
@@ -99,7 +99,7 @@ namespace RenteLio.Localize
                                 System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name,
                                 System.Reflection.MethodBase.GetCurrentMethod().Name,
                                 RenteLio.Properties.Resource.LocFileNotFoundMessage,
-                                jsFile));
+                                fileType));
                         }
                     }
                 }

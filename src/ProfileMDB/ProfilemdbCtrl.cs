@@ -631,7 +631,7 @@ namespace RenteLio.ProfileMDB
         /// <returns>プロファイルフォルダのMDBパス。取得できなければnull</returns>
         private string ProfileDbPath()
         {
-            string cap = null;
+            string strMdbPath = null;
 
             System.Text.StringBuilder Buf =
                 new System.Text.StringBuilder(AbComConst.REG_MAX_KEY_SIZE);
@@ -645,11 +645,11 @@ namespace RenteLio.ProfileMDB
                 // null and callers see no database.
                 if (Buf.ToString() != null && (!Buf.ToString().Equals("")))
                 {
-                    cap = Buf.ToString() + a.fy() + AbComConst.PROFILE_MDB_NAME;
+                    strMdbPath = Buf.ToString() + a.fy() + AbComConst.PROFILE_MDB_NAME;
                 }
             }
 
-            return cap;
+            return strMdbPath;
         }
 
         /// <summary>

@@ -140,11 +140,11 @@ namespace RenteLio.Env.Locale
 		private bool readLocaleId()
 		{
 			bool ret = false;//戻り値
-			string prnInfo = null;
+			string strLine = null;
 			string strLocaleIdDir = null;
 			string strLocaleFilePath = null;
-			string[] strLocalId1 = { Resource.LOCALEID_READLOCALEID_FIELD1 };
-			string[] strLocalId2 = { Resource.LOCALEID_READLOCALEID_FIELD2 };
+			string[] strCategorySeparator = { Resource.LOCALEID_READLOCALEID_FIELD1 };
+			string[] strIdSeparator = { Resource.LOCALEID_READLOCALEID_FIELD2 };
 			string tmp = null;
 
 			EllerenException objUev = new EllerenException(strClassName + Resource.LOCALEID_READLOCALEID_METHODNAME);
@@ -174,26 +174,26 @@ namespace RenteLio.Env.Locale
 					if (File.Exists(strLocaleFilePath))
 					{
 						objStr = new StreamReader(strLocaleFilePath, Encoding.UTF8);
-                        while ((prnInfo = objStr.ReadLine()) != null)
+                        while ((strLine = objStr.ReadLine()) != null)
 						{
 							//"//"のときは行スキップ
-							if (!prnInfo.StartsWith(Resource.LOCALEID_COMMENT_CODE))
+							if (!strLine.StartsWith(Resource.LOCALEID_COMMENT_CODE))
 							{
 								//"//"以外で空行があった場合行スキップ
-								if (prnInfo != "")
+								if (strLine != "")
 								{
 									// Splits at the first FIELD1 separator only, so the value part
 									// may itself contain that separator and may be empty; a line
 									// with no separator yields one field and is ignored unless it
 									// equals a category code.
-									string[] strLocalIdField = prnInfo.Split(strLocalId1, 2, StringSplitOptions.None);
+									string[] strLocalIdField = strLine.Split(strCategorySeparator, 2, StringSplitOptions.None);
 									//分けたものから"License:"を搭載したもので判定
 									if (strLocalIdField[0] == Resource.LOCALEID_READLOCALEID_LICENSE_CODE)
 									{
 										// Empty entries are dropped, so repeated or trailing
 										// FIELD2 separators add nothing; duplicates are kept in
 										// file order.
-										string[] strLocalID = strLocalIdField[1].Split(strLocalId2, StringSplitOptions.RemoveEmptyEntries);
+										string[] strLocalID = strLocalIdField[1].Split(strIdSeparator, StringSplitOptions.RemoveEmptyEntries);
 										for (int i = 0; i < strLocalID.Length; i ++)
 										{
 											arlLicenceLocaleIDs.Add(strLocalID[i]);
@@ -202,7 +202,7 @@ namespace RenteLio.Env.Locale
 										//分けたものから"Program:"を搭載したもので判定
 									else if (strLocalIdField[0] == Resource.LOCALEID_READLOCALEID_PROGRAM_CODE)
 									{
-										string[] strLocalID = strLocalIdField[1].Split(strLocalId2, StringSplitOptions.RemoveEmptyEntries);
+										string[] strLocalID = strLocalIdField[1].Split(strIdSeparator, StringSplitOptions.RemoveEmptyEntries);
 										for (int i = 0; i < strLocalID.Length; i++)
 										{
 											arlProgramLocaleIDs.Add(strLocalID[i]);
@@ -211,7 +211,7 @@ namespace RenteLio.Env.Locale
 										//分けたものから"Profile:"を搭載したもので判定
 									else if (strLocalIdField[0] == Resource.LOCALEID_READLOCALEID_PROFILE_CODE)
 									{
-										string[] strLocalID = strLocalIdField[1].Split(strLocalId2, StringSplitOptions.RemoveEmptyEntries);
+										string[] strLocalID = strLocalIdField[1].Split(strIdSeparator, StringSplitOptions.RemoveEmptyEntries);
 										for (int i = 0; i < strLocalID.Length; i++)
 										{
 											arlProfileLocaleIDs.Add(strLocalID[i]);
@@ -220,7 +220,7 @@ namespace RenteLio.Env.Locale
 										//分けたものから"firmware:"を搭載したもので判定
 									else if (strLocalIdField[0] == Resource.LOCALEID_READLOCALEID_FIRMWARE_CODE)
 									{
-										string[] strLocalID = strLocalIdField[1].Split(strLocalId2, StringSplitOptions.RemoveEmptyEntries);
+										string[] strLocalID = strLocalIdField[1].Split(strIdSeparator, StringSplitOptions.RemoveEmptyEntries);
 										for (int i = 0; i < strLocalID.Length; i++)
 										{
 											arlFirmwareLocaleIDs.Add(strLocalID[i]);

@@ -13,13 +13,13 @@ namespace RenteLio.FileFolder.Confirm
 	public class ConfirmFileFolder
 	{
         // プロパティリソース
-        private string strDirectory;
+        private string strClassName;
         /// <summary>
         /// コンストラクタ
         /// </summary>
 		public ConfirmFileFolder()
 		{
-            this.strDirectory = PropEllerenResource.propMMiMngCommon;
+            this.strClassName = PropEllerenResource.propMMiMngCommon;
 		}
         /// <summary>
         /// 指定されたファイルを確認
@@ -67,7 +67,7 @@ namespace RenteLio.FileFolder.Confirm
             // final segment is checked against them.
             char[] invalidPath = Path.GetInvalidFileNameChars();
 
-            EllerenException wsExp = new EllerenException(this.strDirectory + PropEllerenResource.propMMiMngIOConfirm_logMsgIsFileExist);
+            EllerenException wsExp = new EllerenException(this.strClassName + PropEllerenResource.propMMiMngIOConfirm_logMsgIsFileExist);
             try
             {
                 wsExp.NtLogOut((int)LogOutLevel.DEBUG, PropEllerenResource.propMMiMngString_stInStatement);
@@ -136,7 +136,7 @@ namespace RenteLio.FileFolder.Confirm
 		{
 			bool retVal = false;
 
-            EllerenException wsExp = new EllerenException(this.strDirectory + PropEllerenResource.propMMiMngIOConfirm_checkFileIsExist);
+            EllerenException wsExp = new EllerenException(this.strClassName + PropEllerenResource.propMMiMngIOConfirm_checkFileIsExist);
 			try
 			{
 				wsExp.NtLogOut((int)LogOutLevel.DEBUG,PropEllerenResource.propMMiMngString_stInStatement);
@@ -176,7 +176,7 @@ namespace RenteLio.FileFolder.Confirm
 		{
 			bool retVal = false;
 
-            EllerenException wsExp = new EllerenException(this.strDirectory + PropEllerenResource.propMMiMngIOConfirm_checkWritable);
+            EllerenException wsExp = new EllerenException(this.strClassName + PropEllerenResource.propMMiMngIOConfirm_checkWritable);
 			try
 			{
 				wsExp.NtLogOut((int)LogOutLevel.DEBUG,PropEllerenResource.propMMiMngString_stInStatement);

@@ -13,7 +13,7 @@ namespace RenteLio.Network.WinNetworkCtrl
 	public class WinNetworkCtrl
 	{
         // プロパティリソース
-        private string cp;
+        private string strClassName;
         /// <summary>
         /// コンストラクタ
         /// </summary>
@@ -21,7 +21,7 @@ namespace RenteLio.Network.WinNetworkCtrl
 		{
             // The resource prefix is read once here and prepended to every log context string
             // built by the methods below.
-            this.cp = PropEllerenResource.propMMiMngString;
+            this.strClassName = PropEllerenResource.propMMiMngString;
 		}
         /// <summary>
         /// IPアドレスの取得
@@ -56,7 +56,7 @@ namespace RenteLio.Network.WinNetworkCtrl
         {
             string retVal = null;
             string strLogMsg = null;
-            EllerenException wsExp = new EllerenException(this.cp + PropEllerenResource.propMMiMngString_logMsgGetMacAddress);
+            EllerenException wsExp = new EllerenException(this.strClassName + PropEllerenResource.propMMiMngString_logMsgGetMacAddress);
             try
             {
                 wsExp.NtLogOut((int)LogOutLevel.DEBUG, PropEllerenResource.propMMiMngString_stInStatement);
@@ -117,7 +117,7 @@ namespace RenteLio.Network.WinNetworkCtrl
         {
             string retVal = null;
             string strHostName = null;
-            EllerenException wsExp = new EllerenException(this.cp + PropEllerenResource.propMMiMngString_logMsgGetIPAddress);
+            EllerenException wsExp = new EllerenException(this.strClassName + PropEllerenResource.propMMiMngString_logMsgGetIPAddress);
             try
             {
                 wsExp.NtLogOut((int)LogOutLevel.DEBUG, PropEllerenResource.propMMiMngString_stInStatement);
@@ -161,7 +161,7 @@ namespace RenteLio.Network.WinNetworkCtrl
         private bool NtIsIPAddress(string checkAddress)
         {
             bool retVal = false;
-            EllerenException wsExp = new EllerenException(this.cp + PropEllerenResource.propMMiMngString_logMsgIsIPAddress);
+            EllerenException wsExp = new EllerenException(this.strClassName + PropEllerenResource.propMMiMngString_logMsgIsIPAddress);
             try
             {
                 wsExp.NtLogOut((int)LogOutLevel.DEBUG, PropEllerenResource.propMMiMngString_stInStatement);
@@ -191,7 +191,7 @@ namespace RenteLio.Network.WinNetworkCtrl
         private string NtGetServerIPAddress(string checkAddress)
         {
             string retVal = null;
-            EllerenException wsExp = new EllerenException(this.cp + PropEllerenResource.propMMiMngString_logMsgGetServerIPAddress);
+            EllerenException wsExp = new EllerenException(this.strClassName + PropEllerenResource.propMMiMngString_logMsgGetServerIPAddress);
             try
             {
                 wsExp.NtLogOut((int)LogOutLevel.DEBUG, PropEllerenResource.propMMiMngString_stInStatement);
@@ -226,7 +226,7 @@ namespace RenteLio.Network.WinNetworkCtrl
         private string NtGetServerHostName(string checkAddress)
         {
             string retVal = null;
-            EllerenException wsExp = new EllerenException(this.cp + PropEllerenResource.propMMiMngString_logMsgGetServerHostName);
+            EllerenException wsExp = new EllerenException(this.strClassName + PropEllerenResource.propMMiMngString_logMsgGetServerHostName);
             try
             {
                 wsExp.NtLogOut((int)LogOutLevel.DEBUG, PropEllerenResource.propMMiMngString_stInStatement);

@@ -224,7 +224,7 @@ namespace RenteLio.XmlParam.EllerenProxy
 		private WebProxy GetClientProxy()
 		{
 			WebProxy proxy = null;
-			WinNetworkCtrl winto = null;
+			WinNetworkCtrl winNetwork = null;
 			string IpAdress = null;
 			int portNo = 0;
 
@@ -240,10 +240,10 @@ namespace RenteLio.XmlParam.EllerenProxy
 					throw EllerenEx;
 				}
 
-				winto = new WinNetworkCtrl();
+				winNetwork = new WinNetworkCtrl();
 
 				// ipアドレスを取得
-				IpAdress = winto.GetIpAdress(propAddress);
+				IpAdress = winNetwork.GetIpAdress(propAddress);
 				// A null address means the host could not be resolved; report it and return null
 				// instead of building a proxy.
 				if (IpAdress == null)
