@@ -159,13 +159,9 @@ namespace RenteLio.Localize
 		//==============================================================================
 		public string getString(string keyName)
 		{
-			string ret;
-
 			// An unknown key returns the NO_KEY_STRING resource instead of null, so callers can
 			// always display the result.
-			ret = (iniKeyValueMap[keyName] != null ? (string)iniKeyValueMap[keyName] : Resource.NO_KEY_STRING);
-
-			return ret;
+			return (iniKeyValueMap[keyName] != null ? (string)iniKeyValueMap[keyName] : Resource.NO_KEY_STRING);
 		}
 		//==============================================================================
 #endregion // メソッド

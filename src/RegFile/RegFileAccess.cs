@@ -491,19 +491,15 @@ namespace RenteLio.RegFile
 		public string GetRegFileName( string wsKey, string wsEntry )
 		{
 			string strInputData = null;
-			int i1 = 0;
-			int i2 = 0;
 			// KEY_ROOT の文字列を切り出し、フルファイル名を作る
 			if( wsKey == AbComConst.REG_KEY_ROOT ){
 				strInputData = string.Format(@"{0}\{1}{2}",InitData.Instance.GaltenexProductsPath,wsEntry,PropRegFile.propRegFileExtName);
 			}else{
 				// wsKey must start with REG_KEY_ROOT and be at least as long; a shorter key makes
 				// Substring throw. The remainder after the root becomes the subfolder.
-				i1 = AbComConst.REG_KEY_ROOT.Length;
-				i2 = wsKey.Length - AbComConst.REG_KEY_ROOT.Length;
 				// Example: the root followed by "\Opt", with entry "Size", gives the products path
 				// + "\Opt\Size" + the extension.
-				strInputData = string.Format(@"{0}{1}\{2}{3}",InitData.Instance.GaltenexProductsPath,wsKey.Substring(i1,i2),wsEntry,PropRegFile.propRegFileExtName);
+				strInputData = string.Format(@"{0}{1}\{2}{3}",InitData.Instance.GaltenexProductsPath,wsKey.Substring(AbComConst.REG_KEY_ROOT.Length),wsEntry,PropRegFile.propRegFileExtName);
 			}
 			return strInputData;
 		}
