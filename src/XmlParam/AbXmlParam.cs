@@ -127,14 +127,10 @@ namespace RenteLio.XmlParam
     protected Hashtable htNodeTag { get { return _htColumnKey; } set { _htColumnKey = value; } }
     protected Hashtable _htTag { get { return _htColumnKey; } set { _htColumnKey = value; } }
 
-    // 読み込んだファイルのパス
-    protected string filePath { get { return _strFilePath; } set { _strFilePath = value; } }
-
     // XmlParamパラメータの起動元
     protected string rootElement { get { return _strStartElm; } set { _strStartElm = value; } }
 
     // ルート要素名
-    protected string tableName { get { return _strRootElm; } set { _strRootElm = value; } }
     protected string x_rootName { get { return _strRootElm; } set { _strRootElm = value; } }
     protected string _sRootElementName { get { return _strRootElm; } set { _strRootElm = value; } }
     #endregion

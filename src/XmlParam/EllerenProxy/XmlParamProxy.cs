@@ -31,7 +31,7 @@ namespace RenteLio.XmlParam.EllerenProxy
 			base.propID = Properties.Resource.PARAM_ID_PROXY;
 			// Must be set before InitTable, which adds every key; Hashtable.Add throws on a
 			// duplicate key, so InitTable runs only once, here.
-			base.tableName = PROP_INIT_XX;
+			base._strRootElm = PROP_INIT_XX;
 			base.tablePropList = new Hashtable();
 			base.tablePropList.Clear();
 			InitTable();
@@ -196,7 +196,7 @@ namespace RenteLio.XmlParam.EllerenProxy
 
 				// Concatenates the registry install folder, the data path and the proxy file name
 				// with no separator added.
-				base.filePath = appDir + Properties.Resource.PATH_DATA + AbComConst.PARAM_PROXY_FILE;
+				base.propFilePath = appDir + Properties.Resource.PATH_DATA + AbComConst.PARAM_PROXY_FILE;
 
 				result = true;
 			}
@@ -217,7 +217,7 @@ namespace RenteLio.XmlParam.EllerenProxy
 				EllerenEx.NtLogOut(EllerenException.LOG_KIND_TRC, Properties.Resource.TRC_END);
 			}
 
-			// True only when the install folder was found and filePath was set.
+			// True only when the install folder was found and propFilePath was set.
 			return result;
 		}
 
